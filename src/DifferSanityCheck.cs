@@ -1,0 +1,59 @@
+using NUnit.Framework;
+using SolraRex;
+using System.Runtime.Serialization.Formatters.Binary;
+
+namespace SolraRex
+{
+    [TestFixture]
+    public class DifferSanityCheck
+    {
+        [Test]
+        public void ProcessSucc()
+        {
+            var a = new SimpleTestObject();
+            var b = HCloner.DeepCopy<SimpleTestObject>(a);
+
+            Differ.Check(a, b);
+        }
+
+        /// <summary>
+        /// Fails because the copy shares the original's StringBuilder, so Differ must throw.
+        /// </summary>
+        [ExpectedException]
+        [Test]
+        public void ProcessFailSameRef()
+        {
+            var a = new SimpleTestObject();
+            var b = HCloner.DeepCopy<SimpleTestObject>(a);
+            b.StrBuilder = a.StrBuilder;
+
+            Differ.Check(a, b);
+        }
+
+        [ExpectedException]
+        [Test]
+        public void ProcessFailStringDiff()
+        {
+            var a = new SimpleTestObject();
+            var b = HCloner.DeepCopy<SimpleTestObject>(a);
+            // Changes a string to break the match between the two graphs.
+            b.StrProp = "a";
+
+            Differ.Check(a, b);
+        }
+
+        [Test]
+        [ExpectedException]
+        public void ProcessFailValueTypeDiff()
+        {
+            var a = new SimpleTestObject();
+            var b = HCloner.DeepCopy<SimpleTestObject>(a);
+            // PubInt starts at 5, so setting 99 leaves the boxed values unequal.
+            b.PubInt = 99;
+
+            Differ.Check(a, b);
+
+        }
+
+    }
+}
