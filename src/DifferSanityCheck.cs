@@ -1,5 +1,6 @@
 using NUnit.Framework;
 using SolraRex;
+using System;
 using System.Runtime.Serialization.Formatters.Binary;
 
 namespace SolraRex
@@ -53,6 +54,19 @@ namespace SolraRex
 
             Differ.Check(a, b);
 
+        }
+
+        /// <summary>
+        /// Fails on the type check, since the copy's StringBuilder is not a SimpleTestObject.
+        /// </summary>
+        [ExpectedException(typeof(ArgumentException), ExpectedMessage = "Types are not same", MatchType = MessageMatch.Contains)]
+        [Test]
+        public void ProcessFailTypeDiff()
+        {
+            var a = new SimpleTestObject();
+            var b = HCloner.DeepCopy<SimpleTestObject>(a);
+
+            Differ.Check(a, b.StrBuilder);
         }
 
     }

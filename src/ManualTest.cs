@@ -156,5 +156,20 @@ namespace SolraRex
             i = (int?)4;
             Assert.AreEqual(HCloner.DeepCopy<int?>(i).Value, 4);
         }
+
+        [Test]
+        public void DictionaryKeysRead()
+        {
+            // Reading Keys leaves the dictionary holding a key collection that points back at it,
+            // so the copy must reach its own dictionary again and not recurse endlessly.
+            var val = new Dictionary<string, int>() { { "a", 1 } };
+            Assert.AreEqual(val.Keys.Count, 1);
+            var val2 = HCloner.DeepCopy<Dictionary<string, int>>(val);
+            val2.Add("b", 2);
+
+            Assert.AreEqual(val2.Keys.Count, 2);
+            Assert.AreEqual(val.Keys.Count, 1);
+            Assert.AreEqual(val2["a"], 1);
+        }
     }
 }
