@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Text;
 using NUnit.Framework;
 using System.Diagnostics;
 
@@ -51,6 +52,8 @@ namespace SolraRex
             Dictionary<string, int> dict = new Dictionary<string, int>();
             dict.Add("a", 1);
             CheckCLSType<Dictionary<string, int>>(dict);
+            // Its entries are structs that hold references, which must be copied and checked too.
+            CheckCLSType<Dictionary<string, StringBuilder>>(new Dictionary<string, StringBuilder> { { "a", new StringBuilder() } });
             // An exception object brings private framework fields into the field walk.
             CheckCLSType<ArgumentNullException>(new ArgumentNullException());
         }

@@ -1,7 +1,9 @@
 using NUnit.Framework;
 using SolraRex;
 using System;
+using System.Collections.ObjectModel;
 using System.Runtime.Serialization.Formatters.Binary;
+using System.Text;
 
 namespace SolraRex
 {
@@ -67,6 +69,19 @@ namespace SolraRex
             var b = HCloner.DeepCopy<SimpleTestObject>(a);
 
             Differ.Check(a, b.StrBuilder);
+        }
+
+        /// <summary>
+        /// The two collections share their element, which only a walk through the base class's
+        /// private list and that list's array reaches.
+        /// </summary>
+        [ExpectedException(typeof(ArgumentException), ExpectedMessage = "Reference equals")]
+        [Test]
+        public void ProcessFailSharedElement()
+        {
+            var shared = new StringBuilder();
+
+            Differ.Check(new ObservableCollection<StringBuilder> { shared }, new ObservableCollection<StringBuilder> { shared });
         }
 
     }

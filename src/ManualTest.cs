@@ -161,10 +161,11 @@ namespace SolraRex
         public void DictionaryKeysRead()
         {
             // Reading Keys leaves the dictionary holding a key collection that points back at it,
-            // so the copy must reach its own dictionary again and not recurse endlessly.
+            // so the copy, and Differ, must reach the dictionary again and not recurse endlessly.
             var val = new Dictionary<string, int>() { { "a", 1 } };
             Assert.AreEqual(val.Keys.Count, 1);
             var val2 = HCloner.DeepCopy<Dictionary<string, int>>(val);
+            Differ.Check(val, val2);
             val2.Add("b", 2);
 
             Assert.AreEqual(val2.Keys.Count, 2);
