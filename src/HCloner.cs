@@ -34,9 +34,13 @@ namespace SolraRex
                 var array = (Array)source;
                 var arrayCopy = (Array)array.Clone();
                 copies.Add(id, arrayCopy);
+                var indices = new int[array.Rank];
                 for (int i = 0; i < array.Length; i++)
                 {
-                    arrayCopy.SetValue(Copy(array.GetValue(i), ids, copies), i);
+                    // Spells the running count i out as one index a dimension, the last fastest.
+                    for (int d = array.Rank - 1, rest = i; d >= 0; rest /= array.GetLength(d), d--)
+                        indices[d] = array.GetLowerBound(d) + rest % array.GetLength(d);
+                    arrayCopy.SetValue(Copy(array.GetValue(indices), ids, copies), indices);
                 }
                 return arrayCopy;
             }

@@ -104,6 +104,13 @@ namespace SolraRex
         }
 
         [Test]
+        public void ArrayMultiDimensional()
+        {
+            var val1 = new StringBuilder[2, 2] { { new StringBuilder("a"), null }, { new StringBuilder("c"), new StringBuilder("d") } };
+            Differ.Check(val1, HCloner.DeepCopy<StringBuilder[,]>(val1));
+        }
+
+        [Test]
         public void ArrayEmpty()
         {
             // A zero-length array must still come back as a new array.
