@@ -160,7 +160,7 @@ namespace SolraRex
         {
             // The null start is overwritten, so only a nullable holding 4 is copied.
             int? i = null;
-            i = (int?)4;
+            i = 4;
             Assert.AreEqual(HCloner.DeepCopy<int?>(i).Value, 4);
         }
 
